@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ResetHsScript : MonoBehaviour
+{
+    public void Pressed()
+    {
+        PlayerPrefs.SetInt("HighScore", 0);
+        PlayerPrefs.Save();
+    }
+}
