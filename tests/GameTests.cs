@@ -33,7 +33,7 @@ public class GameTests : IDisposable
 
     static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
     static GameObject Player => GameObject.Find("Player");
-    static float Out(string panel) => Find<RectTransform>(panel).anchorMin.y;
+    static float PanelY(string panel) => Find<RectTransform>(panel).anchorMin.y;
     string[] Saved() => File.ReadAllLines(settings);
 
     // Runs frames of 0.02 s, as wait does, until done; the sounds that start meanwhile add up.
@@ -149,7 +149,7 @@ public class GameTests : IDisposable
         Until(() => !Player);
         int score = Mathf.RoundToInt(ControllerScript.score);
         Session.Command("wait 0.5");
-        Assert.Equal(0.75f, Out("LastScoreImg"));
+        Assert.Equal(0.75f, PanelY("LastScoreImg"));
         Assert.Contains("HighScore=" + score, Saved());
         Session.Command("wait 2.4");
         Assert.Equal(1, Host.Scene);
@@ -167,7 +167,7 @@ public class GameTests : IDisposable
         Session.Command("play");
         Until(() => !Player);
         Session.Command("wait 0.5");
-        Assert.Equal(0.85f, Out("LastScoreImg"));
+        Assert.Equal(0.85f, PanelY("LastScoreImg"));
         Session.Command("wait 3");
         Assert.Equal("High Score: 1000", Find<Text>("HighScore").text);
     }
@@ -177,13 +177,13 @@ public class GameTests : IDisposable
     {
         Session.Command("play");
         Session.Command("wait 0.5");
-        Assert.Equal(0.75f, Out("Instruction"));
+        Assert.Equal(0.75f, PanelY("Instruction"));
         Until(() => Time.timeScale == 0.2f);
         Session.Command("wait 1");
-        Assert.Equal((0.2f, 0.75f), (Time.timeScale, Out("Instruction")));
+        Assert.Equal((0.2f, 0.75f), (Time.timeScale, PanelY("Instruction")));
         Until(() => ControllerScript.score > 3.2f);
         Assert.Equal(1, Time.timeScale);
-        Assert.True(Out("Instruction") >= 0.85f);
+        Assert.True(PanelY("Instruction") >= 0.85f);
     }
 
     [Fact]
