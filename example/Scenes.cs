@@ -50,9 +50,8 @@ public static class Scenes
         Host.Make("Destroyer", new DestroyBlockScript(), Box(1, 1, true));
         Host.Make("Particles", new ParticleScript { zPos = 0, color0 = new Color(1, 0.4f, 0.4f), color1 = new Color(0.4f, 1, 0.4f), color2 = new Color(0.4f, 0.4f, 1) }, new ParticleSystem());
         Host.Make("Time", new ScoreScript { whichOne = 0 }, new Text());
-        var banner = new LastScoreScript { obj = 0, HsWindow = true };
-        Host.Make("LastScoreImg", banner, new RectTransform());
-        banner.instruction = Host.Make("Instruction", new LastScoreScript { obj = 0, TutWindow = true }, new RectTransform());
+        var instruction = Host.Make("Instruction", new LastScoreScript { obj = 0, TutWindow = true }, new RectTransform());
+        Host.Make("LastScoreImg", new LastScoreScript { obj = 0, HsWindow = true, instruction = instruction }, new RectTransform());
         // Falls from the middle of the screen over the player before the first blocks come down.
         Host.Make("Tut", new TutScript(), new BlockScript(), new Rigidbody2D(), Box(5.625f, 1, true)).tag = "Tut";
     }

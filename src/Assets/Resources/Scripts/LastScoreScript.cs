@@ -31,7 +31,8 @@ public class LastScoreScript : MonoBehaviour
             myRect.anchorMax = new Vector2(1, offTargetTop);
         }
 
-        ControllerScript.instruction = gameObject;
+        if (TutWindow)
+            ControllerScript.instruction = gameObject;
     }
 
     // Update is called once per frame
