@@ -83,7 +83,7 @@ public class PlayerScript : MonoBehaviour
         else if(name == "LeftBounds")
         {
             moveLeft = false;
-            GameObject obj = Instantiate(crashParticle, transform.position - new Vector3(GetComponent<BoxCollider2D>().bounds.extents.x, 0, 0), Quaternion.Euler(new Vector3(0, 90, 0)));
+            Instantiate(crashParticle, transform.position - new Vector3(GetComponent<BoxCollider2D>().bounds.extents.x, 0, 0), Quaternion.Euler(new Vector3(0, 90, 0)));
             transform.position = leftPos;
         }
     }
@@ -99,7 +99,7 @@ public class PlayerScript : MonoBehaviour
 
     void Die()
     {
-        GameObject particle = Instantiate(deathParticle, transform.position, Quaternion.identity);
+        Instantiate(deathParticle, transform.position, Quaternion.identity);
         Destroy(gameObject);
     }
 }
